@@ -23,6 +23,7 @@ public class slowdown : MonoBehaviour
         if (col.gameObject.tag == ("car1"))
         {
             text.gameObject.SetActive(true);
+            StartCoroutine("checkspeed");
         }
     }
 

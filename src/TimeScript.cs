@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The level's timer object, which GameManager and ParkingManager look up; no member of it is called.
+public class TimeScript : MonoBehaviour {
+}
