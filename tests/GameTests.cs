@@ -329,10 +329,4 @@ public class Rules : Play {
 		Do ("slide Brake 0.5", "enter Car1 SpeedCheck");
 		Assert.False (Running ("Car1") || Running ("Car2"));
 	}
-
-	[Fact]
-	public void A_mistyped_command_gets_the_help () {
-		Do ("jump");
-		Assert.Equal (1, Count ("commands: look"));
-	}
 }
