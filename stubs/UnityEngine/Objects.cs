@@ -96,11 +96,11 @@ namespace UnityEngine {
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
 		List<Transform> children = new List<Transform> ();
-		Transform up;
+		Transform parentTransform;
 
 		public Transform parent {
-			get { return up; }
-			set { up = value; value.children.Add (this); }
+			get { return parentTransform; }
+			set { parentTransform = value; value.children.Add (this); }
 		}
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) {
