@@ -33,7 +33,7 @@ public class LevelSelectionManager : MonoBehaviour {
 		// Matching is by substring in ascending order, so the last match wins. For example,
 		// "Episode12" sets 12 after also matching 1 and 2. With no match, CurrentEpisode keeps its
 		// old value.
-		for(int a = 1; a < _Episode_Container.transform.childCount;a++)
+		for(int a = 1; a <= _Episode_Container.transform.childCount;a++)
 		{
 			if(Episode_Name.Contains (a.ToString ()))
 			{

@@ -5,6 +5,7 @@ using GoogleMobileAds.Api;
 using ChartboostSDK;
 public class MenuManager : MonoBehaviour {
     private InterstitialAd interstitial;
+    private BannerView banner;
     public GameObject _Loading;
     /// <summary>
     /// While this is true, Update shows the AdMob interstitial once it reports loaded.
@@ -21,11 +22,16 @@ public class MenuManager : MonoBehaviour {
         Chartboost.cacheInterstitial(CBLocation.Default);
 
         // Create a 320x50 banner at the top of the screen.
-        BannerView banner = new BannerView("YOUR_ADMOB_BANNER_UNIT_ID", AdSize.Banner, AdPosition.TopLeft);
+        banner = new BannerView("YOUR_ADMOB_BANNER_UNIT_ID", AdSize.Banner, AdPosition.TopLeft);
         // Create an empty ad request.
         AdRequest request1 = new AdRequest.Builder().Build();
         // Load the banner with the request.
         banner.LoadAd(request1);
+    }
+    // The banner is native and outlives the scene, so it goes with the menu.
+    void OnDestroy()
+    {
+        banner.Destroy();
     }
     /// <summary>
     /// Polls every frame because LoadAd completes asynchronously.

@@ -9,8 +9,8 @@ public class ParkingManager : MonoBehaviour {
 		PlayerPrefs.SetInt ("Earning", 500);
 	}
 	/// <summary>
-	/// Completes after car1 stays in the zone for 3 seconds. Leaving the zone cancels the pending
-	/// call.
+	/// Completes after car1 stays in the zone for 3 seconds. Car1 leaving the zone cancels the
+	/// pending call.
 	/// </summary>
 	void OnTriggerEnter (Collider col) {
 		if (col.gameObject.tag == "car1") {
@@ -19,7 +19,8 @@ public class ParkingManager : MonoBehaviour {
 		}
 	}
 	void OnTriggerExit (Collider col) {
-		CancelInvoke ();
+		if (col.gameObject.tag == "car1")
+			CancelInvoke ();
 	}
 	void complete () {
 		PlayerPrefs.SetString ("GameOver", "MissionCompleted");

@@ -36,7 +36,7 @@ public class car2_move : MonoBehaviour {
 		if(col.gameObject.tag == "P")
 		{
 			i = i + 1;
-            // The passed trigger is switched off so it advances i only once.
+            // The passed trigger is switched off so it advances i only once a lap.
             col.gameObject.GetComponent<BoxCollider>().enabled = false;
 
 			//---- change the target --------
@@ -56,6 +56,7 @@ public class car2_move : MonoBehaviour {
 		foreach (Transform childObject in waypoints.GetComponentInChildren<Transform>())
 		{
 			childObject.gameObject.SetActive(true);
+			childObject.GetComponent<BoxCollider>().enabled = true;
 		}
 	}
 }

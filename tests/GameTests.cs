@@ -121,11 +121,14 @@ public class Jobs : Play {
 		Assert.False (Pressable ("Episode2"));
 		Do ("click Back", "wait 0.1");
 		Assert.Equal ("Garage", Host.sceneName);
-		PlayerPrefs.SetInt ("UnlockedEpisodes", 12);
+		PlayerPrefs.SetInt ("UnlockedEpisodes", 20);
 		Do ("click Next", "wait 0.1", "click Episode12", "wait 0.1");
 		Assert.Equal (11, Pref ("EP"));
 		Assert.Equal (12, Pref ("CurrentEpisode"));
 		Assert.Equal ("Episode1", Host.sceneName);
+		Host.LoadScene ("EpisodeSelection");
+		Do ("click Episode20");
+		Assert.Equal (20, Pref ("CurrentEpisode"));
 	}
 
 	[Fact]
@@ -269,6 +272,8 @@ public class Jobs : Play {
 		Do ("enter Shuttle Stop1", "enter Shuttle Stop1");
 		Assert.Equal (1, shuttle.i);
 		Assert.False (Find ("Stop1").GetComponent<BoxCollider> ().enabled);
+		Do ("enter Shuttle Stop2", "enter Shuttle Stop3", "wait 3.1", "enter Shuttle Stop1");
+		Assert.Equal (1, shuttle.i);
 	}
 
 	[Fact]

@@ -36,5 +36,8 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd (AdRequest request) {
 			Console.WriteLine ("AdMob: banner shown");
 		}
+		public void Destroy () {
+			Console.WriteLine ("AdMob: banner removed");
+		}
 	}
 }

@@ -33,8 +33,10 @@ namespace UnityEngine {
 			scenes[name] = build;
 		}
 
-		// Replaces the scene now: its objects run Awake, then Start.
+		// Replaces the scene now: the old scene's objects run OnDestroy, the new one's Awake, then Start.
 		public static void LoadScene (string name) {
+			foreach (MonoBehaviour b in Scripts ())
+				Call (b, "OnDestroy", null);
 			invokes.Clear ();
 			routines.Clear ();
 			objects = new List<GameObject> ();
