@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour {
 		Invoke ("cntr", 3f);
 	}
 	void cntr () {
-		control.gameObject.SetActive (true);
+		control.SetActive (true);
 	}
 	public void _Pause () {
 

@@ -50,7 +50,7 @@ public class GameOver : MonoBehaviour {
 			if(PlayerPrefs.GetInt ("UnlockedEpisodes") == PlayerPrefs.GetInt ("CurrentEpisode") && PlayerPrefs.GetInt ("UnlockedEpisodes") < 20)
 			{
 				PlayerPrefs.SetInt ("UnlockedEpisodes",PlayerPrefs.GetInt ("UnlockedEpisodes") + 1);
-				Next.GetComponent<Button>().interactable = true;
+				Next.interactable = true;
 			}
 		} else if (PlayerPrefs.GetString ("GameOver") == "Crashed") {
 			adBool = true;
@@ -73,7 +73,7 @@ public class GameOver : MonoBehaviour {
 		// 5 with CurrentEpisode 3.
 		if(PlayerPrefs.GetInt ("UnlockedEpisodes") > PlayerPrefs.GetInt ("CurrentEpisode"))
 		{
-			Next.GetComponent<Button>().interactable = true;
+			Next.interactable = true;
 		}
 		
 		_Total_Earning.text = PlayerPrefs.GetInt ("TotalEarning").ToString ();

@@ -120,7 +120,7 @@ public class Garage_Manager : MonoBehaviour {
 		{
 		PlayerPrefs.SetInt ("TotalEarning",PlayerPrefs.GetInt ("TotalEarning") - PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name.ToString ()));
 			_TotalEarning.text = PlayerPrefs.GetInt ("TotalEarning").ToString ();
-			_TotalEarning.transform.GetComponent<Animation> ().CrossFade ("Blinko");
+			_TotalEarning.GetComponent<Animation> ().CrossFade ("Blinko");
 			PlayerPrefs.SetInt (_Container.transform.GetChild (index).name.ToString ()+index.ToString (),1);
 			_Curent_Auto_Price.text = string.Empty;
 			_Buy.SetActive (false);

@@ -29,10 +29,10 @@ public class Traffic : MonoBehaviour {
 		transform.rotation = Quaternion.LookRotation(newDir);
 
 		// Wheel spin scales with driving speed.
-		wheels[0].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
-		wheels[1].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
-		wheels[2].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
-		wheels[3].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[0].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[1].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[2].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[3].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
 	}
 
 	void OnTriggerEnter(Collider col)

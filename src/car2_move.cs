@@ -25,10 +25,10 @@ public class car2_move : MonoBehaviour {
 		Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 10);
 		transform.rotation = Quaternion.LookRotation(newDir);
 
-		wheels[0].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
-		wheels[1].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
-		wheels[2].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
-		wheels[3].transform.Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[0].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[1].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[2].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
+		wheels[3].Rotate(speed*wheel_rotation_speed * Time.deltaTime,0,0);
 	}
 
 	void OnTriggerEnter(Collider col)

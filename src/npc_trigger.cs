@@ -24,7 +24,7 @@ car1 = GameObject.FindGameObjectWithTag("car1");
         {
 
             // Turning off the collider lets the pickup run only once.
-            transform.GetComponent<BoxCollider>().enabled = false;
+            GetComponent<BoxCollider>().enabled = false;
             Fader.Instance.SetColor(Color.black).FadeIn(1).Pause(1).FadeOut(1);
             // At 1.5 seconds the screen is fully black (1s fade in, 1s pause), so the swap happens
             // unseen.

@@ -22,7 +22,7 @@ public class slowdown : MonoBehaviour
         // Only car1 entering shows the hint text.
         if (col.gameObject.tag == ("car1"))
         {
-            text.gameObject.SetActive(true);
+            text.SetActive(true);
             StartCoroutine("checkspeed");
         }
     }

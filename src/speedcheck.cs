@@ -19,7 +19,7 @@ public class speedcheck : MonoBehaviour
         if (col.gameObject.tag == ("car1"))
         {
             // The hint is hidden once car1 reaches the check.
-            text.gameObject.SetActive(false);
+            text.SetActive(false);
             // A slider below 1 here disables TrackCart on both carts.
             if (slider.value < 1)
             {

@@ -11,7 +11,7 @@ public class textdisable : MonoBehaviour {
 
     void close()
     {
-        transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
 }
