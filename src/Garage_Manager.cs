@@ -80,8 +80,7 @@ public class Garage_Manager : MonoBehaviour {
 	}
 	IEnumerator Load_Back_Menu()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("Menu");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("Menu");
 	}
 	public void Next () {
 		_Loading.SetActive (true);
@@ -93,8 +92,7 @@ public class Garage_Manager : MonoBehaviour {
 	}
 	IEnumerator Load_Next()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("EpisodeSelection");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("EpisodeSelection");
 	}
 	/// <summary>
 	/// The ownership key is the child name plus its index, e.g. "Van" at index 2 gives "Van2".

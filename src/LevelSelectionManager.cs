@@ -44,13 +44,11 @@ public class LevelSelectionManager : MonoBehaviour {
 	}
 	IEnumerator Load_Episode()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("Episode1");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("Episode1");
 	}
 	IEnumerator Load_Garage()
 	{
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("Garage");
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("Garage");
 	}
     /// <summary>
     /// Each button sets EP one below its episode number, because EP is the zero-based track index.

@@ -58,7 +58,6 @@ public class collision : MonoBehaviour
         PlayerPrefs.SetString("GameOver", "Crashed");
         PlayerPrefs.SetInt("Earning", 0);
 
-        AsyncOperation asyn = SceneManager.LoadSceneAsync("GameOver");
-        yield return asyn;
+        yield return SceneManager.LoadSceneAsync("GameOver");
     }
 }
