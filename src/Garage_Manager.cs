@@ -34,8 +34,8 @@ public class Garage_Manager : MonoBehaviour {
 			PlayerPrefs.SetInt ("StartedFirstTime", 1);
 			for(int a = 1; a < _Container.transform.childCount;a++)
 			{
-				PlayerPrefs.SetInt ("Cost" + _Container.transform.GetChild (a).name.ToString (),PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (a).name.ToString ()) + 3000);
-				Debug.Log (PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (a).name.ToString ()));
+				PlayerPrefs.SetInt ("Cost" + _Container.transform.GetChild (a).name,PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (a).name) + 3000);
+				Debug.Log (PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (a).name));
 			}
 		}
 		Bought_Or_Not_Check ();
@@ -99,8 +99,8 @@ public class Garage_Manager : MonoBehaviour {
 	/// Renaming or reordering children changes which key is read.
 	/// </summary>
 	public void Bought_Or_Not_Check () {
-		_Curent_Auto_Price.text = PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name.ToString ()).ToString ();
-		if(PlayerPrefs.GetInt (_Container.transform.GetChild (index).name.ToString ()+index.ToString ()) == 1)
+		_Curent_Auto_Price.text = PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name).ToString ();
+		if(PlayerPrefs.GetInt (_Container.transform.GetChild (index).name+index.ToString ()) == 1)
 		{
 			_Next.GetComponent<Button>().interactable = true;
 			_Curent_Auto_Price.text = string.Empty;
@@ -114,12 +114,12 @@ public class Garage_Manager : MonoBehaviour {
 	}
 	public void _Buy_Auto () {
 		// Buys only when earnings cover the cost. Otherwise nothing changes.
-		if(PlayerPrefs.GetInt ("TotalEarning") >= PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name.ToString ()))
+		if(PlayerPrefs.GetInt ("TotalEarning") >= PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name))
 		{
-		PlayerPrefs.SetInt ("TotalEarning",PlayerPrefs.GetInt ("TotalEarning") - PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name.ToString ()));
+		PlayerPrefs.SetInt ("TotalEarning",PlayerPrefs.GetInt ("TotalEarning") - PlayerPrefs.GetInt ("Cost" + _Container.transform.GetChild (index).name));
 			_TotalEarning.text = PlayerPrefs.GetInt ("TotalEarning").ToString ();
 			_TotalEarning.GetComponent<Animation> ().CrossFade ("Blinko");
-			PlayerPrefs.SetInt (_Container.transform.GetChild (index).name.ToString ()+index.ToString (),1);
+			PlayerPrefs.SetInt (_Container.transform.GetChild (index).name+index.ToString (),1);
 			_Curent_Auto_Price.text = string.Empty;
 			_Buy.SetActive (false);
 			_Next.GetComponent<Button>().interactable = true;

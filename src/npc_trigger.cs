@@ -20,7 +20,7 @@ car1 = GameObject.FindGameObjectWithTag("car1");
     {
 
         // Only objects tagged npc start the pickup.
-        if (col.gameObject.tag == ("npc"))
+        if (col.gameObject.tag == "npc")
         {
 
             // Turning off the collider lets the pickup run only once.

@@ -20,7 +20,7 @@ public class slowdown : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
         // Only car1 entering shows the hint text.
-        if (col.gameObject.tag == ("car1"))
+        if (col.gameObject.tag == "car1")
         {
             text.SetActive(true);
             StartCoroutine("checkspeed");

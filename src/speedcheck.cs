@@ -16,7 +16,7 @@ public class speedcheck : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == ("car1"))
+        if (col.gameObject.tag == "car1")
         {
             // The hint is hidden once car1 reaches the check.
             text.SetActive(false);
